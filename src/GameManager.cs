@@ -942,6 +942,7 @@ public class GameManager : MonoBehaviour {
         SoundManager.Instance.FadeOutAndPlayMusic("farm");
 
         loadingPanel.LoadingPanelIn();
+        loadingPanel.GotoNextScene("farm");
     }
 
     IEnumerator DeactiveConfetti()

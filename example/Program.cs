@@ -1,0 +1,100 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+/// <summary>
+/// Does the Unity player's part: loads the splash scene and plays the frames on typed commands.
+/// </summary>
+public static class Program
+{
+    public static void Main()
+    {
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        Scenes.Register();
+        Host.LoadScene("splash");
+        string scene = "splash";
+        Console.WriteLine("scene: splash");
+        string line;
+        while (!Host.QuitRequested && (line = Console.ReadLine()) != null)
+        {
+            if (!Command(line.Trim())) break;
+            if (SceneManager.GetActiveScene().name != scene)
+            {
+                scene = SceneManager.GetActiveScene().name;
+                Console.WriteLine("scene: " + scene);
+            }
+        }
+        if (!Host.QuitRequested) Host.Quit();
+    }
+
+    /// <summary>Runs one command; false for quit.</summary>
+    public static bool Command(string line)
+    {
+        string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0) return true;
+        string rest = line.Substring(words[0].Length).Trim();
+        switch (words[0])
+        {
+            case "wait":
+                Host.Run(float.Parse(rest, CultureInfo.InvariantCulture));
+                break;
+            case "click":
+                Click(rest);
+                break;
+            case "tap":
+                Host.Touch(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture));
+                Host.Frame();
+                break;
+            case "key":
+                Host.Key(rest);
+                Host.Frame();
+                break;
+            case "show":
+                Show(rest);
+                break;
+            case "quit":
+                return false;
+            default:
+                Console.WriteLine("commands: wait S, click NAME, tap X Y, key NAME, show [PART], quit");
+                break;
+        }
+        return true;
+    }
+
+    static void Click(string name)
+    {
+        GameObject target = GameObject.Find(name);
+        Button button = target == null ? null : target.GetComponent<Button>();
+        if (button == null)
+        {
+            Console.WriteLine("no button " + name);
+        }
+        else if (!button.enabled || !button.interactable)
+        {
+            Console.WriteLine(name + " is not enabled");
+        }
+        else
+        {
+            button.onClick.Invoke();
+            Host.Frame();
+        }
+    }
+
+    static void Show(string part)
+    {
+        foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).Where(go => go.name.Contains(part)))
+        {
+            string line = go.name + " " + go.transform.position;
+            Text text = go.GetComponent<Text>();
+            Image image = go.GetComponent<Image>();
+            Button button = go.GetComponent<Button>();
+            if (text != null && text.enabled) line += " \"" + text.text.Replace("\n", "\\n") + "\"";
+            if (image != null) line += " fill " + image.fillAmount.ToString("0.00");
+            if (button != null) line += button.enabled && button.interactable ? " [button]" : " [button off]";
+            Console.WriteLine(line);
+        }
+    }
+}
