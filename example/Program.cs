@@ -53,7 +53,7 @@ public static class Program
                 Host.Frame();
                 break;
             case "show":
-                Show(rest);
+                Console.Write(Show(rest));
                 break;
             case "quit":
                 return false;
@@ -83,8 +83,10 @@ public static class Program
         }
     }
 
-    static void Show(string part)
+    /// <summary>The active objects whose name holds part, a line each.</summary>
+    public static string Show(string part)
     {
+        var lines = new System.Text.StringBuilder();
         foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).Where(go => go.name.Contains(part)))
         {
             string line = go.name + " " + go.transform.position;
@@ -94,7 +96,8 @@ public static class Program
             if (text != null && text.enabled) line += " \"" + text.text.Replace("\n", "\\n") + "\"";
             if (image != null) line += " fill " + image.fillAmount.ToString("0.00");
             if (button != null) line += button.enabled && button.interactable ? " [button]" : " [button off]";
-            Console.WriteLine(line);
+            lines.AppendLine(line);
         }
+        return lines.ToString();
     }
 }

@@ -290,7 +290,7 @@ namespace UnityEngine
 
         static bool Serialized(FieldInfo f)
         {
-            return (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && !f.IsInitOnly;
+            return (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsInitOnly;
         }
 
         static object CopyValue(object value, Dictionary<Object, Object> map)
@@ -307,7 +307,7 @@ namespace UnityEngine
                     return copy;
             }
             Type type = value.GetType();
-            if (type.IsClass && type != typeof(string) && type.IsSerializable && !(value is Delegate))
+            if (type.IsClass && type != typeof(string) && type.IsDefined(typeof(SerializableAttribute)) && !(value is Delegate))
             {
                 object copy = Activator.CreateInstance(type, true);
                 foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public))

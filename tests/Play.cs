@@ -24,6 +24,7 @@ public abstract class Play : IDisposable
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", saveFolder);
         Environment.SetEnvironmentVariable("LANG", "en_US.UTF-8");
         GoogleMobileAds.Api.RewardBasedVideoAd.failToLoad = false;
+        UnityEngine.Random.InitState(7);
         Console.SetOut(output);
         Scenes.Register();
     }
@@ -48,6 +49,17 @@ public abstract class Play : IDisposable
     {
         Host.LoadScene("splash");
         Host.Run(1f);
+    }
+
+    // Starts from a save file that holds a new game changed by saved.
+    protected void StartGame(Action<DataManager> saved)
+    {
+        StartGame();
+        saved(DataManager.Instance);
+        SaveAndLoad.Instance.SaveData();
+        Host.Reset();
+        Printed();
+        StartGame();
     }
 
     // A scene of the test's own, built like the others; the managers come in with it.

@@ -41,13 +41,14 @@ public class SaveAndLoadTests : Play
     }
 
     [Theory]
-    [InlineData("ko_KR.UTF-8", 1)]
-    [InlineData("zh_TW.UTF-8", 2)]
-    [InlineData("fr_FR.UTF-8", 0)]
-    public void TheLanguageFollowsTheSystemLanguage(string lang, int languageNum)
+    [InlineData("ko_KR.UTF-8", 1, "협곡으로 납치된 포로들을 구출해주세요!")]
+    [InlineData("zh_TW.UTF-8", 2, "拯救被綁架在裂谷的普羅!")]
+    [InlineData("fr_FR.UTF-8", 0, "Save the Poro kidnapped in the rift!")]
+    public void TheTextsFollowTheSystemLanguage(string lang, int languageNum, string riftHint)
     {
         Environment.SetEnvironmentVariable("LANG", lang);
         StartGame();
         Assert.Equal(languageNum, SaveAndLoad.languageNum);
+        Assert.Equal(riftHint, TextOf("RiftTutorialText"));
     }
 }
