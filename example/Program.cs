@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
@@ -14,18 +13,12 @@ public static class Program
     {
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Scenes.Register();
+        Host.SceneLoaded += scene => Console.WriteLine("scene: " + scene);
         Host.LoadScene("splash");
-        string scene = "splash";
-        Console.WriteLine("scene: splash");
         string line;
         while (!Host.QuitRequested && (line = Console.ReadLine()) != null)
         {
             if (!Command(line.Trim())) break;
-            if (SceneManager.GetActiveScene().name != scene)
-            {
-                scene = SceneManager.GetActiveScene().name;
-                Console.WriteLine("scene: " + scene);
-            }
         }
         if (!Host.QuitRequested) Host.Quit();
     }

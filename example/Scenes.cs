@@ -13,6 +13,7 @@ public static partial class Scenes
     {
         Host.RegisterScene("splash", Splash);
         Host.RegisterScene("farm", Farm);
+        Host.RegisterScene("stage", Stage);
     }
 
     static void Splash()

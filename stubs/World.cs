@@ -342,6 +342,7 @@ namespace UnityEngine
             {
                 if (go.activeInHierarchy) Wake(go, null);
             }
+            Host.OnSceneLoaded(scene);
         }
 
         internal static void Frame()
@@ -508,6 +509,11 @@ namespace UnityEngine
         public static IReadOnlyList<string> Errors { get { return World.errors; } }
 
         public static void RegisterScene(string name, Action build) { World.Register(name, build); }
+
+        /// <summary>Hears the name of each scene once it is built and awake.</summary>
+        public static event Action<string> SceneLoaded;
+
+        internal static void OnSceneLoaded(string scene) { SceneLoaded?.Invoke(scene); }
 
         /// <summary>Loads a scene at once, as the player does with its first scene.</summary>
         public static void LoadScene(string name) { World.Build(name); }
