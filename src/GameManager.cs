@@ -1795,7 +1795,7 @@ public class GameManager : MonoBehaviour {
             Time.timeScale = 0f;
             exitPanel.SetActive(true);
         }
-        else if (escape && Time.timeScale != 0f)
+        else if (escape && Time.timeScale == 0f)
         {
             Time.timeScale = tempTimescale;
         }

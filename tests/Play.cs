@@ -47,6 +47,7 @@ public abstract class Play : IDisposable
     // Starts the game as the player does and waits until the farm is shown.
     protected void StartGame()
     {
+        Host.Reset();
         Host.LoadScene("splash");
         Host.Run(1f);
     }
@@ -57,7 +58,6 @@ public abstract class Play : IDisposable
         StartGame();
         saved(DataManager.Instance);
         SaveAndLoad.Instance.SaveData();
-        Host.Reset();
         Printed();
         StartGame();
     }

@@ -15,7 +15,6 @@ public class SaveAndLoadTests : Play
         DataManager.Instance.bgmOff = true;
         SaveAndLoad.Instance.SaveData();
 
-        Host.Reset();
         Printed();
         StartGame();
         Assert.Equal(7, DataManager.Instance.currentStage);
