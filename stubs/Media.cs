@@ -24,15 +24,11 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
         public float time { get; private set; }
 
-        public void Play()
-        {
-            isPlaying = true;
-        }
+        public void Play() { }
 
-        public void Stop() { isPlaying = false; }
+        public void Stop() { }
 
         public void Simulate(float t, bool withChildren, bool restart)
         {

@@ -31,8 +31,6 @@ namespace UnityEngine
 
         public override int GetHashCode() { return id; }
 
-        public override string ToString() { return name; }
-
         public static T Instantiate<T>(T original) where T : Object { return (T)World.Clone(original, null, null); }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
@@ -139,8 +137,6 @@ namespace UnityEngine
 
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             bool received = false;
@@ -172,15 +168,10 @@ namespace UnityEngine
         public GameObject gameObject { get { return owner; } }
         public Transform transform { get { return owner.transform; } }
         public override string name { get { return owner.name; } set { owner.name = value; } }
-        public string tag { get { return owner.tag; } set { owner.tag = value; } }
 
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
 
-        public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
-
         public bool CompareTag(string tag) { return owner.CompareTag(tag); }
-
-        public void SendMessage(string methodName) { owner.SendMessage(methodName); }
 
         // Engine components (animators and the like) hear here when their object turns on.
         internal virtual void OnEngineEnable() { }
@@ -271,10 +262,6 @@ namespace UnityEngine
         public Transform parent { get { return parentTransform; } set { SetParent(value); } }
 
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-
-        public int childCount { get { return children.Count; } }
-
-        public Transform GetChild(int index) { return children[index]; }
 
         public void SetParent(Transform parent)
         {

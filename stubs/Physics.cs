@@ -31,9 +31,8 @@ namespace UnityEngine
     {
         public bool isTrigger { get; set; }
         public Vector2 size { get; set; } = new Vector2(1f, 1f);
-        public Vector2 offset { get; set; }
 
-        Vector2 center { get { return (Vector2)transform.position + offset; } }
+        Vector2 center { get { return transform.position; } }
 
         internal bool Overlaps(Collider2D other)
         {

@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -32,8 +33,10 @@ public abstract class Play : IDisposable
     public void Dispose()
     {
         Console.SetOut(console);
+        string[] errors = Host.Errors.ToArray();
         Host.Reset();
         Directory.Delete(saveFolder, true);
+        Assert.Empty(errors);
     }
 
     /// <summary>What the game printed since the last call.</summary>
