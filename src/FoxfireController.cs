@@ -34,9 +34,8 @@ public class FoxfireController : MonoBehaviour
         {
             if (target != null)
             {
-                Vector3 gap = target.position - transform.position;
-                float step = moveSpeed * Time.deltaTime;
-                transform.position = Vector3.SqrMagnitude(gap) <= step * step ? target.position : Vector3.Lerp(transform.position, target.position, step / Mathf.Pow(Vector3.SqrMagnitude(gap), 0.5f));
+                // Closes a share of the gap each frame, so it homes in on a moving enemy.
+                transform.position = Vector3.Lerp(transform.position, target.position, Time.deltaTime * moveSpeed);
             }
             else
             {
