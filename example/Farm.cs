@@ -59,7 +59,7 @@ public static partial class Scenes
         Make.Button("FirerootCloseButton", fireroot.transform, () => fireroot.SetActive(false), tutorial.CloseFirerootInTutorial);
         Make.Button("FirerootAdButton", fireroot.transform, () => AdsManager.Instance.ShowRewardAds(1));
 
-        Make.Button("FoodAdButton", canvas, () => AdsManager.Instance.ShowRewardAds(0));
+        Make.Button("FoodAdButton", canvas, farm.ShowFoodAds);
 
         Options(canvas);
     }

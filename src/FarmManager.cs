@@ -26,7 +26,12 @@ public class FarmManager : MonoBehaviour
         for (int i = 0; i < DataManager.Instance.poroNum[0]; i++)
         {
             Vector3 spawnPos = new Vector3(Random.Range(poroController.minX, poroController.maxX), Random.Range(poroController.minY, poroController.maxY), 0f);
-            Instantiate(poro, spawnPos, Quaternion.identity);
+            GameObject spawned = Instantiate(poro, spawnPos, Quaternion.identity);
+            if (i < DataManager.Instance.burrowedPoroNum)
+            {
+                // The poros saved burrowed stay burrowed.
+                spawned.GetComponent<PoroController>().BurrowState();
+            }
         }
 
         ResetText();
@@ -44,6 +49,25 @@ public class FarmManager : MonoBehaviour
                 DataManager.Instance.foodLeftTime = 0f;
             }
         }
+        if (DataManager.Instance.foodAdsLeftTime > 0f)
+        {
+            DataManager.Instance.foodAdsLeftTime -= Time.deltaTime;
+            if (DataManager.Instance.foodAdsLeftTime < 0f)
+            {
+                DataManager.Instance.foodAdsLeftTime = 0f;
+            }
+        }
+    }
+
+    // The food ad button: refills the cookies by an ad once its cool-down is over.
+    public void ShowFoodAds()
+    {
+        if (DataManager.Instance.foodAdsLeftTime > 0f)
+        {
+            SoundManager.Instance.ErrorSound();
+            return;
+        }
+        AdsManager.Instance.ShowRewardAds(0);
     }
 
     public void ResetText()

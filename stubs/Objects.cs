@@ -238,8 +238,6 @@ namespace UnityEngine
 
     public struct Quaternion
     {
-        public Vector3 eulerAngles;
-
         public static Quaternion identity { get { return new Quaternion(); } }
     }
 
@@ -259,7 +257,7 @@ namespace UnityEngine
             set { localPosition = parentTransform == null ? value : value - parentTransform.position; }
         }
 
-        public Transform parent { get { return parentTransform; } set { SetParent(value); } }
+        public Transform parent { get { return parentTransform; } }
 
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 
@@ -276,7 +274,8 @@ namespace UnityEngine
 
         public void Translate(Vector3 translation) { position += translation; }
 
-        public void Rotate(Vector3 eulers) { rotation = new Quaternion { eulerAngles = rotation.eulerAngles + eulers }; }
+        // Nothing is drawn, so a rotation is not kept.
+        public void Rotate(Vector3 eulers) { }
 
         public void SetSiblingIndex(int index)
         {

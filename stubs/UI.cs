@@ -43,6 +43,6 @@ namespace UnityEngine.UI
     public class Button : Behaviour
     {
         public bool interactable { get; set; } = true;
-        public Events.UnityEvent onClick { get; set; } = new Events.UnityEvent();
+        public Events.UnityEvent onClick { get; } = new Events.UnityEvent();
     }
 }

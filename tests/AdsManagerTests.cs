@@ -6,12 +6,15 @@ using Xunit;
 public class AdsManagerTests : Play
 {
     [Fact]
-    public void AReadyUnityAdPaysTheRewardAsked()
+    public void ASkippedUnityAdPaysNothing()
     {
         Arena(() => { });
+        DataManager.Instance.foodLeftTime = 20f;
+        Advertisement.result = ShowResult.Skipped;
         AdsManager.Instance.ShowRewardAds(0);
-        Assert.Equal(240f, DataManager.Instance.foodAdsLeftTime);
-        Assert.Contains("sound: success", Printed());
+        Assert.Equal(20f, DataManager.Instance.foodLeftTime);
+        Assert.Equal(0f, DataManager.Instance.foodAdsLeftTime);
+        Assert.DoesNotContain("sound: success", Printed());
     }
 
     [Fact]

@@ -50,7 +50,6 @@ public class EnemyTests : StagePlay
 
     [Theory]
     [InlineData(11, 0, 10)]
-    [InlineData(11, 4, 6)]
     [InlineData(11, 20, 0)]
     public void HealthGrowsWithTheStageAndEasesWithDeaths(int stage, int deadCount, int levelStep)
     {

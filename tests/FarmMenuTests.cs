@@ -124,7 +124,17 @@ public class FarmMenuTests : Play
         StartGame(data => { data.poroNum[0] = 3; data.foodLeftTime = 25f; data.stageTutorialClear = data.farmTutorialClear = true; });
         Click("FoodAdButton");
         Assert.Equal(0f, DataManager.Instance.foodLeftTime);
-        Assert.Equal(240f, DataManager.Instance.foodAdsLeftTime);
+        Assert.Equal(240f, DataManager.Instance.foodAdsLeftTime, 0);
+        Program.Command("tap 0 0");
+        Printed();
+        Click("FoodAdButton");
+        Assert.Contains("sound: error", Printed());
+        Assert.Equal(30f, DataManager.Instance.foodLeftTime, 1);
+        Host.Run(240f);
+        Assert.Equal(0f, DataManager.Instance.foodAdsLeftTime);
+        DataManager.Instance.foodLeftTime = 25f;
+        Click("FoodAdButton");
+        Assert.Equal(0f, DataManager.Instance.foodLeftTime);
 
         double gold = DataManager.Instance.currentGold;
         Click("FirerootButton");

@@ -74,6 +74,21 @@ public class FarmTests : Play
     }
 
     [Fact]
+    public void PorosSavedBurrowedStayBurrowedUntilACookie()
+    {
+        StartGame(data => { data.poroNum[0] = 3; data.burrowedPoroNum = 2; });
+        PoroController[] poros = Poros();
+        foreach (PoroController poro in poros) poro.burrowProbability = 0f;
+        Assert.Equal(2, poros.Count(poro => poro.isBurrow));
+        Host.Run(13f);
+        Assert.Equal(2, poros.Count(poro => poro.isBurrow));
+        Assert.InRange(DataManager.Instance.currentGold, 10, 30);
+
+        Program.Command("tap 0 0");
+        Assert.DoesNotContain(poros, poro => poro.isBurrow);
+    }
+
+    [Fact]
     public void ABurrowedPoroPaysNothingUntilACookieBringsItUp()
     {
         StartGame(data => data.poroNum[0] = 1);

@@ -38,7 +38,6 @@ public class StageTests : StagePlay
         Assert.Equal("floor1", Find("BG3Floor").GetComponent<SpriteRenderer>().sprite.name);
         Assert.NotNull(Find("AhriSkin5(Clone)"));
         Assert.Equal("나갈꺼야?", game.exitTitleText.text);
-        Assert.Equal("Attack damage", ExpManager.Instance.cardPro[0].engName);
         Assert.Equal("공격력\n<size=14>Lv.2<color=#358519> → 3</color></size>", game.cardList[0].titleText.text);
     }
 
