@@ -88,8 +88,11 @@ public class AdsManager : MonoBehaviour
     {
         AdRequest.Builder builder = new AdRequest.Builder();
         AdRequest request = builder.Build();
-        // Load a fresh interstitial after each close so the next ShowAdmobFullBanner has one to
-        // show.
+        // An interstitial shows only once, so a fresh one is made and loaded after each close for
+        // the next ShowAdmobFullBanner.
+        interstitial.Destroy();
+        interstitial = new InterstitialAd("ADMOB_INTERSTITIAL_UNIT_ID_PLACEHOLDER");
+        interstitial.OnAdClosed += EventAdClose;
         interstitial.LoadAd(request);
     }
 

@@ -175,6 +175,7 @@ public class GameManager : MonoBehaviour {
     void Awake () 
     {
         mainCameraTransform = Camera.main.transform;
+        originalPos = mainCameraTransform.localPosition;
 
         GameObject ahriSpawned = Instantiate(ahriSkin[DataManager.Instance.currentSkinNum], ahri.transform.position, Quaternion.identity);
 
@@ -1661,8 +1662,6 @@ public class GameManager : MonoBehaviour {
     {
         float tempShakeDuration = shakeDuration;
 
-        originalPos = mainCameraTransform.localPosition;
-
         while (tempShakeDuration > 0f)
         {
             mainCameraTransform.localPosition = originalPos + UnityEngine.Random.insideUnitSphere * shakeAmount;
@@ -1671,7 +1670,8 @@ public class GameManager : MonoBehaviour {
             tempShakeDuration -= Time.unscaledDeltaTime * decreaseFactor;
             yield return null;
         }
-        // Restores the exact position saved at the start, so the offsets leave no drift.
+        // Restores the rest position saved in Awake, so the offsets leave no drift, even when
+        // shakes overlap.
         mainCameraTransform.localPosition = originalPos;
     }
 
@@ -1736,10 +1736,11 @@ public class GameManager : MonoBehaviour {
 
         SoundManager.Instance.AhriDeadSound();
 
-        // Also stops regeneration, portal spawning, hit-freeze and cooldown timers on this object,
-        // so the animator speed is reset by hand below.
+        // Also stops regeneration, portal spawning, hit-freeze, camera shake and cooldown timers on
+        // this object, so the animator speed and the camera are reset by hand below.
         StopAllCoroutines();
         ahriController.StopAllCoroutines();
+        mainCameraTransform.localPosition = originalPos;
         ahriAnimator.speed = idleAhriAnimSpeed;
         R.SetActive(false);
         isR = false;

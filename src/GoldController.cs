@@ -21,6 +21,12 @@ public class GoldController : MonoBehaviour {
         Invoke("ChangeLayer", 1.5f);
     }
 
+    void OnDisable() {
+        // A coin put back in the pool before its delay ends drops the pending layer change, so no
+        // pickup starts while it is inactive.
+        CancelInvoke();
+    }
+
     void ChangeLayer() {
         gameObject.layer = LayerMask.NameToLayer("Item");
         StartCoroutine(GetGold());

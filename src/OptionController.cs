@@ -162,11 +162,11 @@ public class OptionController : MonoBehaviour
         }
     }
     /// <summary>
-    /// Always opens on page 0, but helpPageNum is not reset, so the next arrow press steps from the
-    /// last page viewed.
+    /// Always opens on page 0, so the next arrow press steps from page 0.
     /// </summary>
     public void OpenHelpPanel() {
         helpTween.OpenCloseObjectAnimation();
+        helpPageNum = 0;
         SetHelpPage(0);
         SoundManager.Instance.ClickSound();
         helpPanel.SetActive(true);

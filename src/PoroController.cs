@@ -43,6 +43,7 @@ public class PoroController : MonoBehaviour
     private ShopManager shopManager;
 
     private Coroutine spawnGoldCor;
+    private float defaultPooTime;
 
     private bool isHappy = false;
 
@@ -51,6 +52,7 @@ public class PoroController : MonoBehaviour
     {
         farmManager = GameObject.Find("FarmManager").GetComponent<FarmManager>();
         shopManager = GameObject.Find("ShopManager").GetComponent<ShopManager>();
+        defaultPooTime = pooTime;
     }
 
     // Use this for initialization
@@ -305,7 +307,9 @@ public class PoroController : MonoBehaviour
 
         // With pooTime 0.5 the restarted SpawnGold first waits 0.05 to 0.25 s, then 0.35 to 0.65 s
         // per tick. A restart is needed because the old loop may be sleeping through a long wait.
-        float tempPooTime = pooTime;
+        // The normal interval is kept from Awake, as a cookie dropped during the dance finds
+        // pooTime already at 0.5.
+        float tempPooTime = defaultPooTime;
         pooTime = 0.5f;
         float timer = 0.0f;
         poroSpriteRenderer.sprite = happySprite;
@@ -494,8 +498,12 @@ public class PoroController : MonoBehaviour
                 dustEffect.Stop();
 
                 isBurrow = true;
-                // Counted per dig; MoveToFood resets the shared count to zero.
-                DataManager.Instance.burrowedPoroNum += 1;
+                // Counted per finished dig; MoveToFood resets the shared count to zero and surfaces
+                // a poro whose dig it cut short, so that dig is not counted.
+                if (isMoveToSnack == false)
+                {
+                    DataManager.Instance.burrowedPoroNum += 1;
+                }
 
             }
 

@@ -11,6 +11,7 @@ public class RangeEnemy : Enemy
     public bool backMoving;
 
     bool isBackMove;
+    Coroutine moveBackCor;
 
     public float moveSpeed = 1; // Move speed
 
@@ -33,20 +34,19 @@ public class RangeEnemy : Enemy
     }
 
     /// <summary>
-    /// Ends once a back move starts and is never restarted, so the enemy stops advancing after its
-    /// first retreat.
+    /// Holds still while a back move runs, then walks on.
     /// </summary>
     IEnumerator Move()
     {
         // Walks left each frame until within range, then holds position while the loop keeps
         // checking.
-        while (!isBackMove)
+        while (true)
         {
             // Check if in attack range
             CheckAttackRange();
 
             // Basic moving
-            if (!inAttackRange)
+            if (!inAttackRange && !isBackMove)
             {
                 transform.Translate(-Time.deltaTime * moveSpeed, 0, 0);
             }
@@ -144,7 +144,12 @@ public class RangeEnemy : Enemy
 
             if (backMoving)
             {
-                StartCoroutine(MoveBack());
+                // A new hit restarts the retreat rather than running a second one beside it.
+                if (moveBackCor != null)
+                {
+                    StopCoroutine(moveBackCor);
+                }
+                moveBackCor = StartCoroutine(MoveBack());
             }
 
             // Start continouos damage

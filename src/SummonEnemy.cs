@@ -15,6 +15,8 @@ public class SummonEnemy : Enemy
     public float backMoveSpeed = 2.5f;
     public float backMoveTime = 1.5f;
 
+    Coroutine moveBackCor;
+
     protected override void Start()
     {
         base.Start();
@@ -89,9 +91,12 @@ public class SummonEnemy : Enemy
             ahriAttackParticle.Stop();
             ahriAttackParticle.Play();
 
-            // Every registered hit starts another retreat, so rapid hits can run overlapping
-            // retreats that stack their speed.
-            StartCoroutine(MoveBack());
+            // A new hit restarts the retreat rather than running a second one beside it.
+            if (moveBackCor != null)
+            {
+                StopCoroutine(moveBackCor);
+            }
+            moveBackCor = StartCoroutine(MoveBack());
 
             // Start continouos damage
             continousDamaged = true;

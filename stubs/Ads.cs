@@ -53,17 +53,22 @@ namespace GoogleMobileAds.Api
     {
         readonly string unitId;
         bool loaded;
+        bool used;
 
         public event EventHandler<EventArgs> OnAdClosed;
 
         public InterstitialAd(string unitId) { this.unitId = unitId; }
 
-        public void LoadAd(AdRequest request) { loaded = true; }
+        // Good for one ad: once shown or destroyed it loads no more.
+        public void LoadAd(AdRequest request) { loaded = !used; }
+
+        public void Destroy() { loaded = false; used = true; }
 
         public void Show()
         {
             if (!loaded) return;
             loaded = false;
+            used = true;
             Console.WriteLine("ad: interstitial " + unitId);
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         }

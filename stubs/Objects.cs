@@ -234,6 +234,8 @@ namespace UnityEngine
         public void StopAllCoroutines() { World.StopCoroutines(this); }
 
         public void Invoke(string methodName, float time) { World.After(time, false, this, () => World.Call(this, methodName, null)); }
+
+        public void CancelInvoke() { World.CancelInvokes(this); }
     }
 
     public struct Quaternion

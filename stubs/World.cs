@@ -186,6 +186,11 @@ namespace UnityEngine
             timers.Add(new Timer { owner = owner, action = action, realtime = real, due = (real ? realtime : time) + seconds });
         }
 
+        internal static void CancelInvokes(MonoBehaviour owner)
+        {
+            timers.RemoveAll(t => t.owner == (object)owner);
+        }
+
         internal static void Destroy(Object obj, float t)
         {
             if (obj == null) return;
@@ -376,7 +381,7 @@ namespace UnityEngine
             foreach (Timer timer in timers.ToArray())
             {
                 if ((timer.realtime ? realtime : time) < timer.due - 1e-6) continue;
-                timers.Remove(timer);
+                if (!timers.Remove(timer)) continue;
                 if (timer.owner is null || !timer.owner.destroyed) timer.action();
             }
             PhysicsStep();

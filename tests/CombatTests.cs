@@ -20,6 +20,11 @@ public class CombatTests : StagePlay
         RangeEnemy twitch = Spawn<RangeEnemy>(game.spawner.championBoss[4], 2.5f);
         Host.Run(1.6f);
         Assert.True(twitch.GetComponent<SpriteRenderer>().flipX);
+        Host.Run(3f);
+        twitch.transform.position = game.ahri.transform.position + Vector3.right * 10f;
+        x = twitch.transform.position.x;
+        Host.Run(0.5f);
+        Assert.True(twitch.transform.position.x < x);
     }
 
     [Fact]
@@ -55,8 +60,9 @@ public class CombatTests : StagePlay
     public void ABeatenEnemyDropsACoinThatAhriCollects()
     {
         EnterStage();
-        Enemy minion = Spawn<Enemy>(game.spawner.minion[0], 1.2f);
-        Host.Run(1f);
+        Enemy minion = Spawn<Enemy>(game.spawner.minion[0], 2.5f);
+        minion.TakeDamage(1e9, false);
+        Host.Frame();
         Assert.True(minion == null);
         Assert.Equal(10, game.sumOfStageGold);
         GameObject coin = Find("Coin(Clone)");

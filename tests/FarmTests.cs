@@ -71,6 +71,14 @@ public class FarmTests : Play
         Assert.Contains("sound: error", Printed());
         Host.Run(30f);
         Assert.Equal(0f, DataManager.Instance.foodLeftTime);
+
+        Program.Command("tap 1 0");
+        Host.Run(2f);
+        Click("FoodAdButton");
+        Program.Command("tap 1 0");
+        Assert.Contains("ad: rewardedVideo", Printed());
+        Host.Run(8f);
+        Assert.All(Poros(), poro => Assert.Equal(5f, poro.pooTime));
     }
 
     [Fact]

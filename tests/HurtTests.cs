@@ -7,6 +7,7 @@ public class HurtTests : StagePlay
     public void DamageIsRolledLessArmorWithAFloorHalvedByTheShieldAndNoneWhenInvincible()
     {
         EnterStage();
+        Vector3 rest = Camera.main.transform.localPosition;
         game.DP = 5;
         game.TakeDamage(20);
         Assert.InRange(200 - game.currentHp, 9, 21);
@@ -15,6 +16,8 @@ public class HurtTests : StagePlay
         game.DP = 100;
         game.TakeDamage(20);
         Assert.Equal(198, game.currentHp, 3);
+        Host.Run(0.5f);
+        Assert.Equal(rest, Camera.main.transform.localPosition);
 
         game.currentHp = 100;
         game.DP = 0;
