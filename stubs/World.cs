@@ -381,7 +381,7 @@ namespace UnityEngine
             foreach (Timer timer in timers.ToArray())
             {
                 if ((timer.realtime ? realtime : time) < timer.due - 1e-6) continue;
-                if (!timers.Remove(timer)) continue;
+                timers.Remove(timer);
                 if (timer.owner is null || !timer.owner.destroyed) timer.action();
             }
             PhysicsStep();
